@@ -260,9 +260,17 @@ public class MenuLocalizationManager : MonoBehaviour
 
     private void SetButtonState(List<Button> buttons, bool selected)
     {
+        foreach (var btn in buttons)
+        {
+            btn.GetComponentInChildren<Text>(true).color = selected ? selectedColor : normalColor;
+        }
     }
 
     private void SetInteractable(List<Button> buttons, bool value)
     {
+        foreach (var btn in buttons)
+        {
+            btn.interactable = value;
+        }
     }
 }

@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 
 /// <summary>
-/// OnTriggerEnter has an empty body, so entering this trigger changes nothing.
+/// The player entering this trigger loads the active level again.
 /// </summary>
 public class RestartLevel : MonoBehaviour
 {
@@ -10,5 +10,9 @@ public class RestartLevel : MonoBehaviour
     
     public void OnTriggerEnter(Collider other)
     {
+        if (other.tag == playerTag)
+        {
+            SceneManager.LoadScene(SceneManager.GetActiveScene().name);
+        }
     }
 }

@@ -43,4 +43,37 @@ public class JobTests
         Assert.True(checker && checker == LanguageSelectionChecker.instance);
         Assert.True(loader && loader == LoadingScreenGameplay.instance);
     }
+
+    [Fact]
+    public void LanguageChoiceColoursItsButtonsAndSetsTheSubtitleRules()
+    {
+        Play("wait 3", "press Escape", "click Language", "click Spanish");
+        MenuLocalizationManager localization = MenuLocalizationManager.instance;
+        CanvasMenuController canvas = CanvasMenuController.instance;
+        Color Colour(Button button) => button.GetComponentInChildren<Text>(true).color;
+        Assert.Equal(Color.green, Colour(localization.buttons_Spanish[1]));
+        Assert.Equal(Color.white, Colour(localization.buttons_English[1]));
+        Assert.Equal("Idioma", Named("menu_language_text_language").GetComponent<Text>().text);
+        Assert.True(canvas.subtitulosEspaniolText.enabled && !canvas.subtitulosEnglishText.enabled);
+        Assert.False(LanguageSelectionChecker.instance.subtitles);
+        Assert.True(localization.buttons_subtitlesDisabled[0].interactable);
+        Game.Run("click LanguageContinue");
+        Game.Run("click SubtitlesOn");
+        Assert.True(LanguageSelectionChecker.instance.subtitles);
+        Assert.Equal(Color.green, Colour(localization.buttons_subtitlesEnable[0]));
+        Game.Run("click SubtitlesOff");
+        Assert.False(LanguageSelectionChecker.instance.subtitles);
+
+        Game.Run("click SubtitlesReturn");
+        Game.Run("click Language");
+        Game.Run("click English");
+        Assert.Equal(Color.green, Colour(localization.buttons_English[1]));
+        Assert.Equal(Color.white, Colour(localization.buttons_Spanish[1]));
+        Assert.True(canvas.subtitulosEnglishText.enabled && !canvas.subtitulosEspaniolText.enabled);
+        Assert.False(localization.buttons_subtitlesDisabled[0].interactable);
+        Game.Run("click LanguageContinue");
+        Game.Run("click SubtitlesOff");
+        Assert.True(LanguageSelectionChecker.instance.subtitles);
+        Assert.Equal(Color.green, Colour(localization.buttons_subtitlesEnable[0]));
+    }
 }
