@@ -208,8 +208,7 @@ namespace UnityEngine
     public enum CursorLockMode
     {
         None,
-        Locked,
-        Confined
+        Locked
     }
 
     public static class Cursor
@@ -220,21 +219,13 @@ namespace UnityEngine
     public enum KeyCode
     {
         None,
-        Return,
-        Escape,
-        Space,
         A,
         D,
         R,
-        S,
-        W,
-        UpArrow,
-        DownArrow,
+        Escape,
         RightArrow,
         LeftArrow,
-        Mouse0,
-        Mouse1,
-        Mouse2
+        Mouse0
     }
 
     // Pressed keys and buttons last one frame; axes hold what the host set.
