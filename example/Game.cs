@@ -16,6 +16,7 @@ public static class Game
 {
     const string Usage = "commands: wait S | press NAME | hold AXIS VALUE S | click NAME\n";
     static Dictionary<object, string> noticed = new Dictionary<object, string>();
+    static bool built;
 
     public static void Main()
     {
@@ -91,9 +92,10 @@ public static class Game
     static string Report()
     {
         var now = new Dictionary<object, string>();
-        string scene = SceneManager.GetActiveScene().name;
-        bool loaded = !noticed.TryGetValue("scene", out string before) || before != scene;
-        now["scene"] = scene;
+        var text = new StringBuilder();
+        bool loaded = built;
+        built = false;
+        if (loaded) text.AppendLine("scene: " + SceneManager.GetActiveScene().name);
         now["time scale"] = Time.timeScale.ToString(CultureInfo.InvariantCulture);
         now["cursor"] = Cursor.lockState.ToString();
         now["focus"] = EventSystem.current && EventSystem.current.currentSelectedGameObject ? EventSystem.current.currentSelectedGameObject.name : "none";
@@ -102,7 +104,6 @@ public static class Game
             now[go] = go.activeInHierarchy ? "shown" : "hidden";
             foreach (Component component in go.GetComponents<Component>()) now[component] = Describe(component);
         }
-        var text = new StringBuilder();
         foreach (var pair in now)
         {
             bool known = noticed.TryGetValue(pair.Key, out string old);
@@ -145,6 +146,7 @@ public static class Game
 
     static void BuildLoading()
     {
+        built = true;
         Make("QualitySettings").AddComponent<QualitySettingsController>();
         Make("LanguageSelectionChecker").AddComponent<LanguageSelectionChecker>();
         Make("LoadingScreenGameplay").AddComponent<LoadingScreenGameplay>();
@@ -154,6 +156,7 @@ public static class Game
 
     static void BuildGameplay()
     {
+        built = true;
         Make("EventSystem").AddComponent<EventSystem>();
 
         // The player stands on a Ground box above y 7740; beyond z 220 a pit falls to y 5600.
