@@ -93,9 +93,11 @@ namespace UnityEngine
             }
             foreach (Coroutine routine in routines.ToList())
             {
-                if (!routine.done && routine.frame < frame && time >= routine.until && routine.owner.gameObject.activeInHierarchy) routine.Step();
+                // A coroutine stops with its object, destroyed or deactivated.
+                if (!routine.owner.gameObject.activeInHierarchy) routine.done = true;
+                if (!routine.done && routine.frame < frame && time >= routine.until) routine.Step();
             }
-            routines.RemoveAll(r => r.done || !r.owner.gameObject.activeInHierarchy);
+            routines.RemoveAll(r => r.done);
             foreach (AudioSource source in Live<AudioSource>()) source.Advance(Time.unscaledDeltaTime);
 
             while (destroying.Count > 0)
@@ -120,7 +122,7 @@ namespace UnityEngine
             foreach (Transform child in go.transform.children.ToList()) Wake(child.gameObject);
         }
 
-        static void WakeOne(GameObject go)
+        internal static void WakeOne(GameObject go)
         {
             if (loading) return;
             foreach (MonoBehaviour b in go.components.OfType<MonoBehaviour>().ToList())

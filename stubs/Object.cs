@@ -92,7 +92,7 @@ namespace UnityEngine
                 return component;
             }
             Attach(component);
-            if (component is MonoBehaviour) Host.Wake(this);
+            if (component is MonoBehaviour) Host.WakeOne(this);
             return component;
         }
 
