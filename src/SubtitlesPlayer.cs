@@ -115,8 +115,9 @@ public class SubtitlesPlayer : MonoBehaviour
             CanvasMenuController.instance.SetSubtitulosEnglishText("");
         }
 
-        // Also returns while the audio is paused or stopped, so the index holds its place.
-        if (audioSource == null || !audioSource.isPlaying || !LanguageSelectionChecker.instance.subtitles)
+        // Also returns while the audio or the subtitles are paused or stopped, so the index holds
+        // its place.
+        if (audioSource == null || !audioSource.isPlaying || isPaused || !LanguageSelectionChecker.instance.subtitles)
             return;
 
         float currentTime = audioSource.time;

@@ -34,6 +34,8 @@ public class TriggerSound : MonoBehaviour
     void toogleSoundForAllObjectsWithTag(string tag, bool play) {
         // Looked up again on every enter and exit. Each tagged object needs an AudioSource.
         GameObject[] gameobjects = GameObject.FindGameObjectsWithTag(tag);
+        // A fade still running from the last enter or exit would fight the new one.
+        StopAllCoroutines();
         foreach (GameObject gameobject in gameobjects) {
             AudioSource source = gameobject.GetComponent<AudioSource>();
             toogleSound(source, play);

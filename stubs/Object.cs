@@ -175,6 +175,14 @@ namespace UnityEngine
             return coroutine;
         }
 
+        public void StopAllCoroutines()
+        {
+            foreach (Coroutine routine in Host.routines)
+            {
+                if (routine.owner == this) routine.done = true;
+            }
+        }
+
         // Calls the named method after the given scaled time.
         public void Invoke(string methodName, float time) => Host.invokes.Add((this, methodName, Host.time + time));
     }

@@ -185,6 +185,12 @@ public class JobTests
         Assert.True(canvas.subtitulosAnim.GetBool("Mostrar"));
         Assert.Equal("[testimony 1, line 1]", canvas.subtitulosEnglishText.text);
 
+        // Back in before the fade-in ends: the fade-out takes over.
+        Game.Run("hold Vertical -1 0.3");
+        Game.Run("hold Vertical 1 0.3");
+        Game.Run("wait 1");
+        Assert.All(ambience, sound => Assert.InRange(sound.volume, 0f, 0.35f));
+
         Game.Run("hold Vertical -1 1");
         Game.Run("wait 1");
         Assert.All(ambience, sound => Assert.InRange(sound.volume, 1f, 1.05f));
