@@ -134,7 +134,6 @@ public class SubtitlesPlayer : MonoBehaviour
             return;
 
         SubtitleLine currentSubtitleEs = subtitlesEs[currentIndex];
-        SubtitleLine currentSubtitleEsDvo = subtitlesEsDvo[currentIndex];
         SubtitleLine currentSubtitleEn = subtitlesEn[currentIndex];
 
         // Both ends are inclusive. Between two lines the previous text stays on screen, because
